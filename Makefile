@@ -1,0 +1,31 @@
+# Builds each ShowHotel page into the bin/ of its own application and serves both behind nginx.
+MCS = mcs -target:library -r:System.Web.dll -r:System.Data.dll -r:System.Drawing.dll -r:System.Configuration.dll
+SITE = http://127.0.0.1:8080
+
+all: web/bin/ShowHotel.dll web2/bin/ShowHotel.dll
+
+web/bin/ShowHotel.dll: src/showhotel.aspx.cs src/ShowHotel.aspx.designer.cs src/CommonConnection.cs
+	mkdir -p web/bin
+	$(MCS) -out:$@ $^
+
+web2/bin/ShowHotel.dll: src/ShowHotel.2.aspx.cs src/ShowHotel.aspx.designer.cs src/CommonConnection.cs src/Database.cs
+	mkdir -p web2/bin
+	$(MCS) -out:$@ $^
+
+start: all stop
+	mkdir -p run/tmp
+	fastcgi-mono-server4 /applications=/:$(CURDIR)/web,/2:$(CURDIR)/web2 /socket=tcp:127.0.0.1:9000 \
+		> run/fastcgi.log 2>&1 & echo $$! > run/fastcgi.pid
+	nginx -p $(CURDIR)/run/ -c $(CURDIR)/nginx.conf
+	until python3 -c "import urllib.request; urllib.request.urlopen('$(SITE)/style/newstyle.css')" 2>/dev/null; do sleep 1; done
+	@echo "Site: $(SITE)/AdminLogin.aspx (page A: $(SITE)/ShowHotel.aspx), $(SITE)/2/Login.aspx (page B: $(SITE)/2/ShowHotel.aspx)"
+
+stop:
+	-[ -f run/nginx.pid ] && nginx -p $(CURDIR)/run/ -c $(CURDIR)/nginx.conf -s stop
+	-[ -f run/fastcgi.pid ] && kill `cat run/fastcgi.pid`
+	rm -f run/fastcgi.pid
+
+test: all
+	pytest-3 -q tests
+
+.PHONY: all start stop test

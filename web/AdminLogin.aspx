@@ -1,0 +1,1 @@
+../stubs/AdminLogin.aspx
