@@ -14,16 +14,19 @@ web2/bin/ShowHotel.dll: src/ShowHotel.2.aspx.cs src/ShowHotel.aspx.designer.cs s
 
 start: all stop
 	mkdir -p run/tmp
+	python3 stubs/sqlserver.py > run/sqlserver.log 2>&1 & echo $$! > run/sqlserver.pid
 	fastcgi-mono-server4 /applications=/:$(CURDIR)/web,/2:$(CURDIR)/web2 /socket=tcp:127.0.0.1:9000 \
 		> run/fastcgi.log 2>&1 & echo $$! > run/fastcgi.pid
 	nginx -p $(CURDIR)/run/ -c $(CURDIR)/nginx.conf
-	until python3 -c "import urllib.request; urllib.request.urlopen('$(SITE)/style/newstyle.css')" 2>/dev/null; do sleep 1; done
+	until python3 -c "import socket, urllib.request; socket.create_connection(('127.0.0.1', 1433)).close(); \
+		urllib.request.urlopen('$(SITE)/style/newstyle.css')" 2>/dev/null; do sleep 1; done
 	@echo "Site: $(SITE)/AdminLogin.aspx (page A: $(SITE)/ShowHotel.aspx), $(SITE)/2/Login.aspx (page B: $(SITE)/2/ShowHotel.aspx)"
 
 stop:
 	-[ -f run/nginx.pid ] && nginx -p $(CURDIR)/run/ -c $(CURDIR)/nginx.conf -s stop
 	-[ -f run/fastcgi.pid ] && kill `cat run/fastcgi.pid`
-	rm -f run/fastcgi.pid
+	-[ -f run/sqlserver.pid ] && kill `cat run/sqlserver.pid`
+	rm -f run/fastcgi.pid run/sqlserver.pid
 
 test: all
 	pytest-3 -q tests

@@ -3,6 +3,7 @@ import html
 import http.cookiejar
 import os
 import re
+import sqlite3
 import subprocess
 import urllib.parse
 import urllib.request
@@ -41,8 +42,6 @@ class Browser:
             attributes = dict(re.findall(r'(\w+)="([^"]*)"', tag))
             if attributes.get('type') in ('hidden', 'text') and 'name' in attributes:
                 form[attributes['name']] = html.unescape(attributes.get('value', ''))
-        for name, text in re.findall(r'<textarea name="([^"]*)"[^>]*>(.*?)</textarea>', self.html, re.S):
-            form[name] = html.unescape(text)
         return form
 
     def press(self, button, **typed):
@@ -55,3 +54,12 @@ class Browser:
     def sign_in(self, login_page):
         self.open(login_page)
         return self.press('btnLogin', txtUserName='admin')
+
+
+def db(sql, *parameters):
+    """Reads or writes the SQL Server stand-in's SQLite file straight."""
+    connection = sqlite3.connect(os.path.join(ROOT, 'db', 'hotel.sqlite'), isolation_level=None)
+    try:
+        return connection.execute(sql, parameters).fetchall()
+    finally:
+        connection.close()
