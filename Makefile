@@ -18,15 +18,16 @@ start: all stop
 	fastcgi-mono-server4 /applications=/:$(CURDIR)/web,/2:$(CURDIR)/web2 /socket=tcp:127.0.0.1:9000 \
 		> run/fastcgi.log 2>&1 & echo $$! > run/fastcgi.pid
 	nginx -p $(CURDIR)/run/ -c $(CURDIR)/nginx.conf
-	until python3 -c "import socket, urllib.request; socket.create_connection(('127.0.0.1', 1433)).close(); \
-		urllib.request.urlopen('$(SITE)/style/newstyle.css')" 2>/dev/null; do sleep 1; done
+	n=0; until python3 -c "import socket, urllib.request; socket.create_connection(('127.0.0.1', 1433)).close(); \
+		urllib.request.urlopen('$(SITE)/style/newstyle.css')" 2>/dev/null; do \
+		n=$$((n + 1)); [ $$n -lt 120 ] || { tail run/*.log; exit 1; }; sleep 1; done
 	@echo "Site: $(SITE)/AdminLogin.aspx (page A: $(SITE)/ShowHotel.aspx), $(SITE)/2/Login.aspx (page B: $(SITE)/2/ShowHotel.aspx)"
 
 stop:
-	-[ -f run/nginx.pid ] && nginx -p $(CURDIR)/run/ -c $(CURDIR)/nginx.conf -s stop
-	-[ -f run/fastcgi.pid ] && kill `cat run/fastcgi.pid`
-	-[ -f run/sqlserver.pid ] && kill `cat run/sqlserver.pid`
-	rm -f run/fastcgi.pid run/sqlserver.pid
+	if [ -f run/nginx.pid ]; then nginx -p $(CURDIR)/run/ -c $(CURDIR)/nginx.conf -s stop; fi
+	for name in fastcgi sqlserver; do if [ -f run/$$name.pid ]; then pid=`cat run/$$name.pid`; kill $$pid; \
+		while kill -0 $$pid 2>/dev/null; do sleep 1; done; rm run/$$name.pid; fi; done
+	while [ -f run/nginx.pid ]; do sleep 1; done
 
 test: all
 	pytest-3 -q tests
