@@ -27,6 +27,7 @@ public partial class ShowHotel : System.Web.UI.Page
     private void fillForm()
     {
         Tbl_Hotel.Visible = true;
+        Tbl_Owner.Visible = true;
 
         // owner
         DataSet ds1 = new DataSet();
