@@ -14,7 +14,7 @@ ROOT = os.path.dirname(os.path.dirname(os.path.abspath(__file__)))
 DATABASE = os.path.join(ROOT, 'db', 'hotel.sqlite')
 SCHEMA = os.path.join(ROOT, 'db', 'schema.sql')
 PACKET_SIZE = 4096
-COLLATION = bytes([0x09, 0x04, 0xD0, 0x00, 0x34])  # Latin1_General, code page 1252
+COLLATION = bytes([0x09, 0x04, 0xD0, 0x00, 0x34])  # SQL_Latin1_General_CP1_CI_AS: code page 1252
 PROCEDURE = re.compile(r'\s*CREATE\s+PROCEDURE\s+(\w+)\s.*?\bAS\b(.*)', re.I | re.S)
 
 DONE, DONEPROC, DONEINPROC = 0xFD, 0xFE, 0xFF
@@ -208,6 +208,7 @@ class Session(socketserver.BaseRequestHandler):
 
 
 def create():
+    open(DATABASE + '.new', 'w').close()
     db = sqlite3.connect(DATABASE + '.new', isolation_level=None)
     db.execute('CREATE TABLE StubProcedure (Name varchar(128) PRIMARY KEY, Body text)')
     with open(SCHEMA) as schema:
