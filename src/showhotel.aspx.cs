@@ -97,6 +97,12 @@ public partial class ShowHotel : System.Web.UI.Page, IRequiresSessionState
     /// </summary>
     protected void Button2_Click(object sender, EventArgs e)
     {
+        // Without a session Page_Load only sends the parent to the login page, so nothing is
+        // deleted.
+        if (Session["UserName"] == null)
+        {
+            return;
+        }
         string sCon = CommonConnection.Connection();
         SqlConnection sqlCon = new SqlConnection(sCon);
         SqlCommand sqlCmd = new SqlCommand();
@@ -129,9 +135,12 @@ public partial class ShowHotel : System.Web.UI.Page, IRequiresSessionState
                         // with MapPath(".").
                         fileName = Server.MapPath(".") + "//" + ImageName;
                         System.IO.File.Delete(fileName);
-                        // The second image is deleted only when the first name is non-empty; its
-                        // own emptiness is not checked.
-                        System.IO.File.Delete(Server.MapPath(".") + "//" + ds.Tables[0].Rows[i]["ImageUrl2"].ToString());
+                        // The second image is deleted only when both names are non-empty; an
+                        // empty name would point at the folder itself.
+                        if (ds.Tables[0].Rows[i]["ImageUrl2"].ToString() != "")
+                        {
+                            System.IO.File.Delete(Server.MapPath(".") + "//" + ds.Tables[0].Rows[i]["ImageUrl2"].ToString());
+                        }
 
                     }
                 }
@@ -153,7 +162,10 @@ public partial class ShowHotel : System.Web.UI.Page, IRequiresSessionState
                     {
                         fileName = Server.MapPath(".") + "//" + ImageName;
                         System.IO.File.Delete(fileName);
-                        System.IO.File.Delete(Server.MapPath(".") + "//" + ds.Tables[0].Rows[i]["ImageUrl2"].ToString());
+                        if (ds.Tables[0].Rows[i]["ImageUrl2"].ToString() != "")
+                        {
+                            System.IO.File.Delete(Server.MapPath(".") + "//" + ds.Tables[0].Rows[i]["ImageUrl2"].ToString());
+                        }
 
                     }
                 }
@@ -168,12 +180,15 @@ public partial class ShowHotel : System.Web.UI.Page, IRequiresSessionState
             {
                 ImageName = ds.Tables[0].Rows[0]["ImageURL"].ToString();
                 // The shared placeholder picture is skipped so other hotels still using it keep
-                // it.
-                if (ImageName != "HotelPicture/NoPicture.jpg")
+                // it; as for the albums, empty names are skipped too.
+                if (ImageName != "HotelPicture/NoPicture.jpg" && ImageName != "")
                 {
                     fileName = Server.MapPath(".") + "//" + ImageName;
                     System.IO.File.Delete(fileName);
-                    System.IO.File.Delete(Server.MapPath(".") + "//" + ds.Tables[0].Rows[0]["ImageURL2"].ToString());
+                    if (ds.Tables[0].Rows[0]["ImageURL2"].ToString() != "")
+                    {
+                        System.IO.File.Delete(Server.MapPath(".") + "//" + ds.Tables[0].Rows[0]["ImageURL2"].ToString());
+                    }
 
                 }
             }

@@ -106,3 +106,22 @@ def test_yes_failing_writes_message_and_keeps_rows(admin, hotel):
     assert html.startswith("Access to the path '%s' is denied." % folder)
     assert 'AdministratorHome.aspx' not in html
     assert rows_of(hotel_id) == [1, 1, 1, 1]
+
+
+def test_yes_signed_out_deletes_nothing(admin, hotel):
+    hotel_id, folder = hotel
+    admin.open('/ShowHotel.aspx?value=1&HotelID=' + hotel_id)
+    admin.press('Button1')
+    signed_out = Browser()
+    signed_out.html, signed_out.url = admin.html, admin.url
+    html = signed_out.press('Button2')
+    assert "window.parent.location.href='AdminLogin.aspx'" in html
+    assert len(os.listdir(folder)) == 7 and rows_of(hotel_id) == [1, 1, 1, 1]
+
+
+def test_yes_skips_empty_second_image(admin, hotel):
+    hotel_id, folder = hotel
+    db("UPDATE Hot_HotelAlbum SET ImageUrl2 = '' WHERE HotelID = ?", hotel_id)
+    html = delete(admin, hotel_id)
+    assert "window.parent.location.href='AdministratorHome.aspx'" in html
+    assert os.listdir(folder) == ['album2'] and rows_of(hotel_id) == [0, 0, 0, 0]
