@@ -10,8 +10,8 @@ public partial class ShowHotel
     private const string ColonText = "<strong><span style=\"font-size: 11pt\">:</span></strong>";
     private const string MarkSpanOpen = "<span style=\"font-size: 11pt; color: #dc143c; font-family: Palatino Linotype\">";
     private const string MarkSpan = MarkSpanOpen + "</span>";
-    private const string StateHint = "showhint('If You Can't Find Your State In List!!please Enter your <b>[State Name]</b>.', this, event, '150px')";
-    private const string DistrictHint = "showhint('If You Can't Find Your District In List!!please Enter your <b>[District Name]</b>.', this, event, '150px')";
+    private const string StateHint = "showhint('If You Can\\'t Find Your State In List!!please Enter your <b>[State Name]</b>.', this, event, '150px')";
+    private const string DistrictHint = "showhint('If You Can\\'t Find Your District In List!!please Enter your <b>[District Name]</b>.', this, event, '150px')";
 
     protected HtmlForm form1;
     protected HtmlTable Tbl_Hotel;
@@ -113,7 +113,7 @@ public partial class ShowHotel
         Tbl_Owner = NewTable("Tbl_Owner");
         Tbl_Owner.Rows.Add(Row(Cell("center", 7, 0, HeaderText)));
         Tbl_Owner.Rows.Add(Row(
-            Cell("right", 0, 0),
+            Cell("right", 0, 0, "<span style=\"font-size: 11pt\">First Name</span>"),
             Cell("center", 2, 0, ColonText),
             Cell("left", 0, 0, txtFName, MarkSpan),
             Cell("right", 0, 0, "<span style=\"font-size: 11pt\">Middle Name</span>"),
