@@ -154,8 +154,8 @@ public partial class ShowHotel : System.Web.UI.Page
             txtEmail.Text = "";
 
             Tbl_Hotel.Visible = false;
-            Response.Write("<script language='javascript'> { javascript: alert('Selected Hotel and Respective Owner is Succesfuly Deleted...........'); }</script>"); 
-            Response.Redirect("AdminFrm.aspx");
+            Response.Write("<script language='javascript'> { javascript: alert('Selected Hotel and Respective Owner is Succesfuly Deleted...........'); location.href='AdminFrm.aspx'; }</script>"); 
+            Response.End();
         }
         else
         {

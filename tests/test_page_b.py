@@ -61,8 +61,11 @@ def test_delete_asks_yes_or_no(found):
 def test_yes_deletes_every_row_and_clears_search(found):
     browser, hotel_id = found
     browser.press('Button1')
-    browser.press('Button2')
-    assert browser.url.endswith('/2/AdminFrm.aspx') and browser.fields()['txtHotelSrch'] == ''
+    html = browser.press('Button2')
+    assert html.startswith("<script language='javascript'> { javascript: alert('Selected Hotel and Respective Owner")
+    assert html.endswith("location.href='AdminFrm.aspx'; }</script>")
+    browser.open('AdminFrm.aspx')
+    assert browser.fields()['txtHotelSrch'] == ''
     assert rows_of(hotel_id) == [0] * 13
 
 
