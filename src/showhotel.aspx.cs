@@ -59,14 +59,11 @@ public partial class ShowHotel : System.Web.UI.Page, IRequiresSessionState
     /// </summary>
     private void DisplayInformation()
     {
-        string sCon = CommonConnection.Connection();
-        SqlConnection sqlCon = new SqlConnection(sCon);
-        SqlDataAdapter da = new SqlDataAdapter();
-        DataSet ds = new DataSet();
+        SqlConnection sqlCon = new SqlConnection(CommonConnection.Connection());
 
-        da = new SqlDataAdapter("select * from Hot_OwnerRegnDetails where UserName=@UserName", sqlCon);
+        SqlDataAdapter da = new SqlDataAdapter("select * from Hot_OwnerRegnDetails where UserName=@UserName", sqlCon);
         da.SelectCommand.Parameters.AddWithValue("@UserName", Request.QueryString["UserName"].ToString());
-        ds = new DataSet();
+        DataSet ds = new DataSet();
         da.Fill(ds);
         if (ds.Tables[0].Rows.Count > 0)
         {
@@ -103,8 +100,7 @@ public partial class ShowHotel : System.Web.UI.Page, IRequiresSessionState
         {
             return;
         }
-        string sCon = CommonConnection.Connection();
-        SqlConnection sqlCon = new SqlConnection(sCon);
+        SqlConnection sqlCon = new SqlConnection(CommonConnection.Connection());
         SqlCommand sqlCmd = new SqlCommand();
         SqlDataAdapter da = new SqlDataAdapter();
         DataSet ds = new DataSet();
@@ -213,10 +209,7 @@ public partial class ShowHotel : System.Web.UI.Page, IRequiresSessionState
             sqlCmd = new SqlCommand("Hot_DeleteHotel", sqlCon);
             sqlCmd.CommandType = CommandType.StoredProcedure;
 
-            SqlParameter sParam = new SqlParameter();
-
-
-            sParam = sqlCmd.Parameters.Add("@HotelID", SqlDbType.VarChar, 50);
+            SqlParameter sParam = sqlCmd.Parameters.Add("@HotelID", SqlDbType.VarChar, 50);
             sParam.Direction = ParameterDirection.Input;
             sParam.Value = HotelID;
 
@@ -233,7 +226,7 @@ public partial class ShowHotel : System.Web.UI.Page, IRequiresSessionState
             }
         catch (Exception ex)
         {
-            Response.Write(ex.Message.ToString());
+            Response.Write(ex.Message);
         }
         finally
         {
