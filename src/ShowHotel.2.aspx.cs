@@ -30,10 +30,9 @@ public partial class ShowHotel : System.Web.UI.Page
         Tbl_Owner.Visible = true;
 
         // owner
-        DataSet ds1 = new DataSet();
         // Session["latestOwner"] must hold a DataSet with at least one table. An empty table
         // leaves the text boxes unchanged.
-        ds1 = (DataSet)(Session["latestOwner"]);
+        DataSet ds1 = (DataSet)Session["latestOwner"];
         if (ds1.Tables[0].Rows.Count > 0)
         {
             txtFName.Text = ds1.Tables[0].Rows[0]["FirstName"].ToString();
@@ -73,8 +72,7 @@ public partial class ShowHotel : System.Web.UI.Page
     {
         bool ret = false;
         Database Dtb = new Database();
-        DataSet ds = new DataSet();
-        ds = (DataSet)(Session["frs"]);
+        DataSet ds = (DataSet)Session["frs"];
 
         // delete entry from master table
         int s1 = Dtb.Update("delete from Hotel_Master where Hotel_Id='" + Quote(ds.Tables[0].Rows[0]["Hotel_ID"].ToString()) + "'");
@@ -162,9 +160,7 @@ public partial class ShowHotel : System.Web.UI.Page
             // This runs when any delete reported a negative count. It repeats the master-table
             // delete using the id stored in txt_hid.
             Database Dtb = new Database();
-            string st1;
-            st1 = "delete from Hotel_Master where Hotel_Id='" + Quote(txt_hid.Text) + "'";
-            Dtb.Update(st1);
+            Dtb.Update("delete from Hotel_Master where Hotel_Id='" + Quote(txt_hid.Text) + "'");
             Dtb.Dispose();
             Dtb = null;
         } 
